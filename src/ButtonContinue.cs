@@ -1,0 +1,35 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Continue button label; shows the text matching the current language each frame.
+/// </summary>
+public class ButtonContinue : MonoBehaviour {
+
+    public Text engText;
+    public Text chiText;
+
+    void Start () {
+
+    }
+
+
+    void Update () {
+        checkLanguage ();
+    }
+
+    //检查语言状态
+    public void checkLanguage () {
+        //中文
+        if (GameController.instance.language == GameController.Language.chinese) {
+            engText.gameObject.SetActive (false);
+            chiText.gameObject.SetActive (true);
+        }
+
+        if (GameController.instance.language == GameController.Language.english) {
+            engText.gameObject.SetActive (true);
+            chiText.gameObject.SetActive (false);
+        }
+    }
+}

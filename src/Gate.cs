@@ -1,0 +1,61 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Opens the next level once both characters stand inside its trigger and Q is pressed. The load
+/// target is always the next scene in build order.
+/// </summary>
+public class Gate : MonoBehaviour
+{
+    public bool boyArrive;
+    public bool girlArrive;
+    public Scene scene;
+
+
+    void Start()
+    {
+        scene = SceneManager.GetActiveScene();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (boyArrive && girlArrive && Input.GetKeyDown(KeyCode.Q))
+        {
+            SceneManager.LoadScene(scene.buildIndex + 1);
+        }
+
+        // Build index 17 lets the boy alone open the gate. If both have arrived there, both
+        // branches may call LoadScene in the same frame.
+        if(scene.buildIndex == 17 && boyArrive && Input.GetKeyDown(KeyCode.Q))
+        {
+            SceneManager.LoadScene(scene.buildIndex + 1);
+        }
+    }
+
+    private void OnTriggerEnter2D(Collider2D other)
+    {
+        if (other.tag == "Boy")
+        {
+            boyArrive = true;
+        }
+        if (other.tag == "Girl")
+        {
+            girlArrive = true;
+        }
+    }
+
+    private void OnTriggerExit2D(Collider2D other)
+    {
+        if (other.tag == "Boy")
+        {
+            boyArrive = false;
+            print("Boy");
+        }
+        if (other.tag == "Girl")
+        {
+            girlArrive = false;
+            print("Girl");
+        }
+    }
+}
