@@ -2,7 +2,8 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// Opens the next level once both characters stand inside its trigger and Q is pressed. The load
+/// Opens the next level once both characters stand inside its trigger and Q or the Open-door
+/// button is pressed. The load
 /// target is always the next scene in build order.
 /// </summary>
 public class Gate : MonoBehaviour
@@ -20,17 +21,20 @@ public class Gate : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (boyArrive && girlArrive && Input.GetKeyDown(KeyCode.Q))
+        if (boyArrive && girlArrive && (Input.GetKeyDown(KeyCode.Q) || GameController.instance.isOpenDoor))
         {
             SceneManager.LoadScene(scene.buildIndex + 1);
         }
 
         // Build index 17 lets the boy alone open the gate. If both have arrived there, both
         // branches may call LoadScene in the same frame.
-        if(scene.buildIndex == 17 && boyArrive && Input.GetKeyDown(KeyCode.Q))
+        if(scene.buildIndex == 17 && boyArrive && (Input.GetKeyDown(KeyCode.Q) || GameController.instance.isOpenDoor))
         {
             SceneManager.LoadScene(scene.buildIndex + 1);
         }
+
+        // A tap of the Open-door button counts in its own frame only.
+        GameController.instance.isOpenDoor = false;
     }
 
     private void OnTriggerEnter2D(Collider2D other)

@@ -66,10 +66,11 @@ public class Player : MonoBehaviour {
         state();
         changeDirection();
     }
-    void Update()
+    void LateUpdate()
     {
-        // Rewind is handled in Update, on the frame the flag is raised, instead of in the physics
-        // step.
+        // Rewind is handled in LateUpdate, on the frame the flag is raised, instead of in the
+        // physics step: the shadows, the levers and the hat have seen it by then, with the lives
+        // still uncounted.
         makeShadom();
     }
 
@@ -95,6 +96,10 @@ public class Player : MonoBehaviour {
                 // "no jump".
                 moveY.Add(jumpSpeed);
                 ControllerOfMoblie.instance.isJump = false;
+            }
+            else
+            {
+                moveY.Add(0);
             }
         }
         else

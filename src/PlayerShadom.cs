@@ -236,8 +236,8 @@ public class PlayerShadom : MonoBehaviour {
     }
     public void resetPosition()
     {
-        // This runs before Player.makeShadom clears the flag only if script order allows it; the
-        // shadow checks getIsTimeBack while Player reads isTimeBack.
+        // getIsTimeBack holds in the frame of the key, and Player.makeShadom takes the flag and a
+        // life only in LateUpdate, so every shadow sees each time back.
         if (Player.instance.life > 0 && ControllerOfMoblie.instance.getIsTimeBack())
         {
             rig.velocity = new Vector2(0, 0);
