@@ -179,6 +179,8 @@ namespace UnityEngine {
             }
         }
 
+        public Transform GetChild (int index) => children[index];
+
         public void Rotate (Vector3 eulers) {
             rotation = _rotation * Quaternion.Euler (eulers.x, eulers.y, eulers.z);
         }
