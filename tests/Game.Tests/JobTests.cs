@@ -109,8 +109,9 @@ public class JobTests : GameTest {
         Assert.Equal ((0f, 0f), (shadow.rig.velocity.x, shadow.rig.velocity.y));
         Assert.Equal (PlayerShadom.ShadomState.Idle, shadow.shadomState);
         Assert.True (shadow.isOver);
-        Run ("Space", "Space");
+        Run ("Space", "4", "Space");
         Assert.Equal (0, Player.instance.life);
+        Assert.False (shadow.isOver);
         Assert.Equal (3, Count ("Shadom(Clone)"));
         Assert.All (Engine.objects.Where (o => o.name == "Shadom(Clone)"), o => Assert.Equal (-2, o.transform.position.x));
     }
