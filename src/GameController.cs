@@ -32,11 +32,12 @@ public class GameController : MonoBehaviour {
     //读取语言状态
     void readLanguageState () {
         // 1 is English and 2 Chinese, as ButtonEnglish and ButtonChinese save it; unset leaves English.
-        if (PlayerPrefs.GetInt ("languageState") == 1) {
+        int languageState = PlayerPrefs.GetInt ("languageState");
+        if (languageState == 1) {
             language = Language.english;
         }
 
-        if (PlayerPrefs.GetInt ("languageState") == 2) {
+        if (languageState == 2) {
             language = Language.chinese;
         }
     }

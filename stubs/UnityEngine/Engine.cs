@@ -46,7 +46,7 @@ namespace UnityEngine {
         /// then the destroys and a scene load, the keys pressed this frame let go, and time moves on.
         /// </summary>
         public static void Frame () {
-            var scripts = objects.SelectMany (o => o.components.OfType<MonoBehaviour> ()).ToList ();
+            List<MonoBehaviour> scripts = Scripts ();
             try {
                 foreach (MonoBehaviour b in scripts) {
                     if (b.running && !b.started) {
@@ -107,9 +107,11 @@ namespace UnityEngine {
             Awake ();
         }
 
+        static List<MonoBehaviour> Scripts () => objects.SelectMany (o => o.components.OfType<MonoBehaviour> ()).ToList ();
+
         /// <summary>Awake, once, for each script of the running objects.</summary>
         internal static void Awake () {
-            foreach (MonoBehaviour b in objects.SelectMany (o => o.components.OfType<MonoBehaviour> ()).ToList ()) {
+            foreach (MonoBehaviour b in Scripts ()) {
                 if (!b.awoken) {
                     b.awoken = true;
                     b.Call ("Awake");

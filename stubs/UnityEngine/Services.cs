@@ -49,7 +49,10 @@ namespace UnityEngine {
         }
 
         internal static void EndFrame (bool releaseAll = false) {
-            held.ExceptWith (releaseAll ? held.ToList () : once);
+            if (releaseAll) {
+                held.Clear ();
+            }
+            held.ExceptWith (once);
             once.Clear ();
             down.Clear ();
         }
