@@ -39,8 +39,8 @@ public class BoxSwitch : MonoBehaviour {
             setIsTriggerFalse ();
             setOpacity ();
             ratationCount = 0;
-            // An all-zero quaternion is used here as the handle's starting rotation.
-            handle.transform.rotation = new Quaternion (0, 0, 0, 0);
+            // The handle's starting rotation is no rotation at all.
+            handle.transform.rotation = Quaternion.identity;
             isOpenSwitch = false;
             isTouch = false;
         }

@@ -170,12 +170,16 @@ namespace UnityEngine {
             set => localPosition = _parent == null ? value : value - _parent.position;
         }
 
-        /// <summary>Stored normalized; an all-zero quaternion becomes identity.</summary>
+        /// <summary>Stored normalized; an all-zero quaternion is no rotation: it is reported and the old rotation stays.</summary>
         public Quaternion rotation {
             get => _rotation;
             set {
                 float n = MathF.Sqrt (value.x * value.x + value.y * value.y + value.z * value.z + value.w * value.w);
-                _rotation = n == 0 ? Quaternion.identity : new Quaternion (value.x / n, value.y / n, value.z / n, value.w / n);
+                if (n == 0) {
+                    Console.WriteLine ("error: an all-zero quaternion is not a rotation; " + gameObject.name + " keeps its rotation");
+                    return;
+                }
+                _rotation = new Quaternion (value.x / n, value.y / n, value.z / n, value.w / n);
             }
         }
 
