@@ -56,6 +56,7 @@ public class ShowButton : MonoBehaviour
 
                 if (Input.GetKeyDown(KeyCode.R)|| Input.GetKeyDown(KeyCode.Keypad3))
                 {
+                    CancelInvoke("fadeIng");
                     fade("fadeOut");
                 }
                 break;

@@ -218,6 +218,9 @@ public class JobTests : GameTest {
         Assert.False (Shown ("NO4"));
         Run ("R", "");
         Assert.Equal (2, Count ("NO3"));
+        // R while NO3 still fades in: it fades out and goes, leaving the next scene's own.
+        Run ("60", "touch:NO3:Player", "10", "R", "60");
+        Assert.Equal (1, Count ("NO3"));
     }
 
     [Fact]
