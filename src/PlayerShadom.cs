@@ -215,6 +215,11 @@ public class PlayerShadom : MonoBehaviour {
     public void changeDirection()
     {
         int direction = 1;
+        // An empty recording has no sample to face by.
+        if (arrayListIndexMoveX == 0)
+        {
+            return;
+        }
         // Reads the sample just consumed. move must run before this method every step.
         if (moveX[arrayListIndexMoveX-1] > 0.05f)//tiny amount of err
         {

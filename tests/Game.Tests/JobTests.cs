@@ -97,6 +97,10 @@ public class JobTests : GameTest {
         Assert.Equal (0, player.transform.position.x);
         Assert.Equal (2, player.life);
         Assert.True (Get<AudioSource> ("PlayerHat").isPlaying);
+        // With no physics step since the time back before, the shadow has nothing to replay.
+        player.moveX.Clear ();
+        player.moveY.Clear ();
+        Engine.Frame ();
     }
 
     [Fact]
