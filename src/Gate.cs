@@ -26,9 +26,9 @@ public class Gate : MonoBehaviour
             SceneManager.LoadScene(scene.buildIndex + 1);
         }
 
-        // Build index 17 lets the boy alone open the gate. If both have arrived there, both
-        // branches may call LoadScene in the same frame.
-        if(scene.buildIndex == 17 && boyArrive && (Input.GetKeyDown(KeyCode.Q) || GameController.instance.isOpenDoor))
+        // Build index 17 lets the boy alone open the gate; with both there, the load above is
+        // the only one.
+        else if(scene.buildIndex == 17 && boyArrive && (Input.GetKeyDown(KeyCode.Q) || GameController.instance.isOpenDoor))
         {
             SceneManager.LoadScene(scene.buildIndex + 1);
         }
