@@ -38,7 +38,7 @@ public class ButtonJump : MonoBehaviour {
                 temp = (image.color.a + fadeSpeed * Time.deltaTime);
                 image.color = new Color(255, 255, 255, temp);
             }
-            else if (image.color.a == 255) {
+            else if (image.color.a >= 255) {
                 isFade = false;
             }
         }

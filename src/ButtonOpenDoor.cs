@@ -45,7 +45,7 @@ public class ButtonOpenDoor : MonoBehaviour {
                 float alpha = image.color.a;
                 image.color = new Color (255, 255, 255, alpha + fadeSpeed * Time.deltaTime);
             }
-            else if (image.color.a == 255) {
+            else if (image.color.a >= 255) {
                 isFade = false;
             }
         }
