@@ -60,13 +60,14 @@ public class PlayerShadom : MonoBehaviour {
 	
 	// Update is called once per frame
 	void FixedUpdate () {
+        bool isReplaying = arrayListIndexMoveX < moveX.Count;
         move();
 
-        if (arrayListIndexMoveX < moveX.Count)
+        if (isReplaying)
         {
-            // Once the recording runs out, the shadow's own velocity drives the state. isOver
-            // stops this from running again.
-            changeState(moveX[arrayListIndexMoveX]);
+            // The state follows the sample just applied. Once the recording runs out, the
+            // shadow's own velocity drives the state. isOver stops this from running again.
+            changeState(moveX[arrayListIndexMoveX - 1]);
         }else if(!isOver)
         {
             changeState(rig.velocity.x);

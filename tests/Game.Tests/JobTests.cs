@@ -109,7 +109,7 @@ public class JobTests : GameTest {
         PlayerShadom shadow = Play.Find ("Shadom(Clone)").GetComponent<PlayerShadom> ();
         Assert.Equal (-1.6f, shadow.transform.position.x, 3);
         Assert.Equal (5, shadow.rig.velocity.x);
-        Run ("");
+        Run ("", "");
         Assert.Equal ((0f, 0f), (shadow.rig.velocity.x, shadow.rig.velocity.y));
         Assert.Equal (PlayerShadom.ShadomState.Idle, shadow.shadomState);
         Assert.True (shadow.isOver);
