@@ -114,6 +114,8 @@ public class Boy : MonoBehaviour {
             case BoyState.Idle:
                 hatEdgeCollider2D.isTrigger = false;
                 footBoxCollider2D.isTrigger = false;
+                // On the ground a fall is over; a later bump is no landing.
+                jumpDownSpeed = 0;
                 ani.SetInteger ("boyState", 0);
                 if (aud.clip == walkAudio) {
                     aud.loop = false;
@@ -132,6 +134,7 @@ public class Boy : MonoBehaviour {
 
                 hatEdgeCollider2D.isTrigger = false;
                 footBoxCollider2D.isTrigger = false;
+                jumpDownSpeed = 0;
                 ani.SetInteger ("boyState", 1);
                 playAudio (walkAudio);
                 break;
@@ -239,8 +242,8 @@ public class Boy : MonoBehaviour {
     }
 
     public void OnCollisionEnter2D (Collision2D col) {
-        // Every collision plays the landing sound, using the last speed stored in the JumpDown
-        // state.
+        // Every collision plays the landing sound, using the speed stored in the JumpDown state
+        // of the fall just ended, or 0 once on the ground.
         playAudio (jumpDownAudio);
     }
 

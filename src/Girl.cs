@@ -122,6 +122,8 @@ public class Girl : MonoBehaviour {
         {
             case GirlState.Idle:
                 footBoxCollider2D.isTrigger = false;
+                // On the ground a fall is over; a later bump is no landing.
+                jumpDownSpeed = 0;
 
                 ani.SetInteger("girlState", 0);
 
@@ -137,6 +139,7 @@ public class Girl : MonoBehaviour {
                 break;
             case GirlState.Walk:
                 footBoxCollider2D.isTrigger = false;
+                jumpDownSpeed = 0;
 
                 ani.SetInteger("girlState", 1);
                 playAudio(walkAudio);
