@@ -55,11 +55,9 @@ public class ButtonChange : MonoBehaviour {
 
     private void FixedUpdate () {
         if (isFade) {
-            Color c = image.color;
-            // Alpha keeps rising until it reaches 255, a value Color clamps below.
-            if (c.a <255) {
-                float alpha = image.color.a;
-                image.color = new Color (255, 255, 255, alpha + fadeSpeed * Time.deltaTime);
+            // Alpha keeps rising until it reaches 255.
+            if (image.color.a < 255) {
+                image.color = new Color (255, 255, 255, image.color.a + fadeSpeed * Time.deltaTime);
             }
             else if (image.color.a >= 255) {
                 isFade = false;
@@ -71,7 +69,7 @@ public class ButtonChange : MonoBehaviour {
     void screenAdaptation () {
         // Scales X by the screen aspect relative to 16:9, e.g. on 4:3 (1.333) with buttonX 800 it
         // gives 0.75 * 8 = 6.
-        adaptatedButtonX = (Screen.width * 1.0f / (Screen.height * 1.0f)) / (1.7777778f) * (buttonX / 100);
+        adaptatedButtonX = (float) Screen.width / Screen.height / 1.7777778f * (buttonX / 100);
         adaptatedButtonY = buttonY / 100;
 
         // Z of 90 puts the button at a fixed depth.

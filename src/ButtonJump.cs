@@ -33,10 +33,8 @@ public class ButtonJump : MonoBehaviour {
     void FixedUpdate() {
         if (isFade) {
             if (image.color.a < 255) {
-                float temp;
                 // Alpha grows by fadeSpeed per second, independent of frame rate.
-                temp = (image.color.a + fadeSpeed * Time.deltaTime);
-                image.color = new Color(255, 255, 255, temp);
+                image.color = new Color(255, 255, 255, image.color.a + fadeSpeed * Time.deltaTime);
             }
             else if (image.color.a >= 255) {
                 isFade = false;
@@ -48,7 +46,7 @@ public class ButtonJump : MonoBehaviour {
     {
         // Scales buttonX percent by the aspect ratio relative to 16:9. A 16:9 screen gives factor
         // 1, so buttonX 50 becomes 0.5; a 4:3 screen gives 0.75, so 0.375.
-        adaptatedButtonX = (Screen.width*1.0f / (Screen.height*1.0f)/(16f/9))*(buttonX/100);
+        adaptatedButtonX = (float)Screen.width / Screen.height / (16f/9) * (buttonX/100);
         adaptatedButtonY = buttonY / 100;
         transform.position = new Vector3(adaptatedButtonX, adaptatedButtonY, 90);
     }

@@ -51,11 +51,9 @@ public class ButtonLeft : MonoBehaviour {
 
     private void FixedUpdate () {
         if (isFade) {
-            Color c = image.color;
-            // Color clamps alpha to 1, so it rises until it reaches 255.
-            if (c.a < 255) {
-                float alpha = image.color.a;
-                image.color = new Color (255, 255, 255, alpha + fadeSpeed * Time.deltaTime);
+            // Alpha rises until it reaches 255.
+            if (image.color.a < 255) {
+                image.color = new Color (255, 255, 255, image.color.a + fadeSpeed * Time.deltaTime);
             }
             else if (image.color.a >= 255) {
                 isFade = false;
@@ -67,7 +65,7 @@ public class ButtonLeft : MonoBehaviour {
     void screenAdaptation () {
         // X is scaled by aspect over 16:9 so layout follows screen width; Y is just divided by
         // 100.
-        adaptatedButtonX = (Screen.width*1.0f / (Screen.height*1.0f)) / (1.7777778f)*(buttonX / 100);
+        adaptatedButtonX = (float) Screen.width / Screen.height / 1.7777778f * (buttonX / 100);
         adaptatedButtonY = buttonY / 100;
 
         transform.position = new Vector3 (adaptatedButtonX, adaptatedButtonY, 90);

@@ -39,11 +39,9 @@ public class ButtonOpenDoor : MonoBehaviour {
 
     private void FixedUpdate () {
         if (isFade) {
-            Color c = image.color;
-            // The fade keeps going until alpha reaches 255, which Color clamps below.
-            if (c.a < 255) {
-                float alpha = image.color.a;
-                image.color = new Color (255, 255, 255, alpha + fadeSpeed * Time.deltaTime);
+            // The fade keeps going until alpha reaches 255.
+            if (image.color.a < 255) {
+                image.color = new Color (255, 255, 255, image.color.a + fadeSpeed * Time.deltaTime);
             }
             else if (image.color.a >= 255) {
                 isFade = false;
@@ -55,7 +53,7 @@ public class ButtonOpenDoor : MonoBehaviour {
     void screenAdaptation () {
         // Same placement as the other buttons: aspect over 16:9 times buttonX/100, e.g. 16:9 with
         // buttonX 500 gives 5.
-        adaptatedButtonX = (Screen.width * 1.0f / (Screen.height * 1.0f)) / (1.7777778f) * (buttonX / 100);
+        adaptatedButtonX = (float) Screen.width / Screen.height / 1.7777778f * (buttonX / 100);
         adaptatedButtonY = buttonY / 100;
 
         transform.position = new Vector3 (adaptatedButtonX, adaptatedButtonY, 90);

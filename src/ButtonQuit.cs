@@ -39,11 +39,9 @@ public class ButtonQuit : MonoBehaviour {
 
     private void FixedUpdate () {
         if (isFade) {
-            Color c = image.color;
-            // Alpha keeps rising each physics step until it reaches 255; Color clamps it.
-            if (c.a < 255) {
-                float alpha = image.color.a;
-                image.color = new Color (255, 255, 255, alpha + fadeSpeed * Time.deltaTime);
+            // Alpha keeps rising each physics step until it reaches 255.
+            if (image.color.a < 255) {
+                image.color = new Color (255, 255, 255, image.color.a + fadeSpeed * Time.deltaTime);
             }
             else if (image.color.a >= 255) {
                 isFade = false;
@@ -53,7 +51,7 @@ public class ButtonQuit : MonoBehaviour {
 
     void screenAdaptation () {
         // X is scaled by the screen aspect over 16:9; at exactly 16:9 it is just buttonX/100.
-        adaptatedButtonX = (Screen.width * 1.0f / (Screen.height * 1.0f)) / (1.7777778f) * (buttonX / 100);
+        adaptatedButtonX = (float) Screen.width / Screen.height / 1.7777778f * (buttonX / 100);
         adaptatedButtonY = buttonY / 100;
 
         transform.position = new Vector3 (adaptatedButtonX, adaptatedButtonY, 90);

@@ -37,11 +37,9 @@ public class ButtonRestart : MonoBehaviour {
 
     private void FixedUpdate () {
         if (isFade) {
-            Color c = image.color;
-            // Alpha is raised each physics step until it reaches 255, which Color clamps below.
-            if (c.a < 255) {
-                float alpha = image.color.a;
-                image.color = new Color (255, 255, 255, alpha + fadeSpeed * Time.deltaTime);
+            // Alpha is raised each physics step until it reaches 255.
+            if (image.color.a < 255) {
+                image.color = new Color (255, 255, 255, image.color.a + fadeSpeed * Time.deltaTime);
             }
             else if (image.color.a >= 255) {
                 isFade = false;
@@ -52,7 +50,7 @@ public class ButtonRestart : MonoBehaviour {
     //尺寸自适应
     void screenAdaptation () {
         // Aspect over 16:9 times buttonX/100, e.g. 21:9 (2.333) with buttonX 600 gives 7.875.
-        adaptatedButtonX = (Screen.width * 1.0f / (Screen.height * 1.0f)) / (1.7777778f) * (buttonX / 100);
+        adaptatedButtonX = (float) Screen.width / Screen.height / 1.7777778f * (buttonX / 100);
         adaptatedButtonY = buttonY / 100;
 
         transform.position = new Vector3 (adaptatedButtonX, adaptatedButtonY, 90);

@@ -41,11 +41,9 @@ public class ButtonReturn : MonoBehaviour {
 
     private void FixedUpdate () {
         if (isFade) {
-            Color c = image.color;
-            // Alpha keeps rising until it reaches 255, which Color clamps below.
-            if (c.a < 255) {
-                float alpha = image.color.a;
-                image.color = new Color (255, 255, 255, alpha + fadeSpeed * Time.deltaTime);
+            // Alpha keeps rising until it reaches 255.
+            if (image.color.a < 255) {
+                image.color = new Color (255, 255, 255, image.color.a + fadeSpeed * Time.deltaTime);
             }
             else if (image.color.a >= 255) {
                 isFade = false;
@@ -56,7 +54,7 @@ public class ButtonReturn : MonoBehaviour {
     //尺寸自适应
     void screenAdaptation () {
         // X is scaled by the aspect over 16:9 so it follows wider or narrower screens.
-        adaptatedButtonX = (Screen.width * 1.0f / (Screen.height * 1.0f)) / (1.7777778f) * (buttonX / 100);
+        adaptatedButtonX = (float) Screen.width / Screen.height / 1.7777778f * (buttonX / 100);
         adaptatedButtonY = buttonY / 100;
 
         transform.position = new Vector3 (adaptatedButtonX, adaptatedButtonY, 90);
