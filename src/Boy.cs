@@ -91,7 +91,7 @@ public class Boy : MonoBehaviour {
         }
 
         if (direction != 0) {
-            transform.localScale = new Vector2 (1 * direction, 1);
+            transform.localScale = new Vector2 (direction, 1);
         }
     }
 

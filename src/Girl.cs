@@ -95,7 +95,7 @@ public class Girl : MonoBehaviour {
 
         if (direction != 0)
         {
-            transform.localScale = new Vector2(1f * direction, 1);
+            transform.localScale = new Vector2(direction, 1);
         }
     }
     /// <summary>

@@ -125,7 +125,7 @@ public class Player : MonoBehaviour {
 
         if(direction != 0)
         {
-            transform.localScale = new Vector2(1f * direction, 1);
+            transform.localScale = new Vector2(direction, 1);
         }
     }
     /// <summary>
@@ -144,7 +144,7 @@ public class Player : MonoBehaviour {
             //spawn Shaow
             Instantiate(Shadom, GameController.instance.sStartPos, Quaternion.identity);
 
-           Instantiate(boomEffect, new Vector3(transform.position.x, transform.position.y, transform.position.z), Quaternion.identity);
+           Instantiate(boomEffect, transform.position, Quaternion.identity);
 
              transform.position = GameController.instance.pStartPos;
 

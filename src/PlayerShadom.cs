@@ -48,8 +48,8 @@ public class PlayerShadom : MonoBehaviour {
 
         // The lists are copied before the player's are cleared. Without the copy, clearing would
         // empty the shadow's recording too.
-        moveX = new List<float>( Player.instance.moveX.ToArray());
-        moveY = new List<float>(Player.instance.moveY.ToArray());
+        moveX = new List<float>(Player.instance.moveX);
+        moveY = new List<float>(Player.instance.moveY);
 
         Player.instance.moveX.Clear();
         Player.instance.moveY.Clear();
@@ -237,7 +237,7 @@ public class PlayerShadom : MonoBehaviour {
 
         if (direction != 0)
         {
-            transform.localScale = new Vector2(1f * direction, 1);
+            transform.localScale = new Vector2(direction, 1);
         }
     }
     public void resetPosition()
