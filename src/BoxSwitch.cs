@@ -12,7 +12,7 @@ public class BoxSwitch : MonoBehaviour {
     public AudioClip boxBoomAudio;
     public AudioClip openSwitchAudio;
 
-    private float ratationCount;
+    private float rotationCount;
     public bool isTouch;
     public bool isOpenSwitch;
 
@@ -38,7 +38,7 @@ public class BoxSwitch : MonoBehaviour {
             CancelInvoke ("fadeOut");
             setIsTriggerFalse ();
             setOpacity ();
-            ratationCount = 0;
+            rotationCount = 0;
             // The handle's starting rotation is no rotation at all.
             handle.transform.rotation = Quaternion.identity;
             isOpenSwitch = false;
@@ -100,7 +100,7 @@ public class BoxSwitch : MonoBehaviour {
     }
 
     public void rotationHandle () {
-        if (ratationCount >= rotationHandleAngle) {
+        if (rotationCount >= rotationHandleAngle) {
             setIsTriggerTrue ();
             // Repeats at the current frame's deltaTime, so fadeOut runs roughly once per frame.
             InvokeRepeating ("fadeOut", 0, Time.deltaTime);
@@ -117,7 +117,7 @@ public class BoxSwitch : MonoBehaviour {
         else {
            handle.transform.Rotate( new Vector3 (0,0,-rotationHandleSpeed*Time.deltaTime));
             // Counts degrees turned, e.g. 60 degrees at 90 degrees per second takes about 0.67 s.
-            ratationCount += rotationHandleSpeed * Time.deltaTime;
+            rotationCount += rotationHandleSpeed * Time.deltaTime;
         }
 
     }
