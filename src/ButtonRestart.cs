@@ -3,7 +3,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 /// <summary>
-/// Fading restart button; the class name differs from the file name.
+/// Fading restart button; it asks ControllerOfMoblie to reload the scene.
 /// </summary>
 public class ButtonRestart : MonoBehaviour {
 
